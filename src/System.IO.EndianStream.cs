@@ -93,7 +93,7 @@ public class EndianStream : Stream
 
     public sbyte ReadSByte()
     {
-        return Convert.ToSByte(baseStream.ReadByte());
+        return (sbyte)baseStream.ReadByte();
     }
 
     public char ReadChar()
@@ -172,12 +172,12 @@ public class EndianStream : Stream
     /// <summary>
     /// In the Big case the three bytes land at indices 1 to 3, and the reversal moves them to 0 to
     /// 2 above a zero top byte. Bytes 01 02 03 give 0x010203, or 66051, and the result is never
-    /// negative.
+    /// negative. In the Little case they land at indices 0 to 2.
     /// </summary>
     public int ReadInt24(Endianness endianness)
     {
         byte[] a = new byte[4];
-        baseStream.Read(a, 1, 3);
+        baseStream.Read(a, endianness == Endianness.Big ? 1 : 0, 3);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 4);
@@ -223,13 +223,14 @@ public class EndianStream : Stream
     }
 
     /// <summary>
-    /// Five bytes fill the last five of eight slots. After the Big reversal they are the low five
-    /// bytes, with the top three zero. The 48- and 56-bit reads follow the same pattern.
+    /// In the Big case five bytes fill the last five of eight slots. After the reversal they are
+    /// the low five bytes, with the top three zero. In the Little case they fill the first five.
+    /// The 48- and 56-bit reads follow the same pattern.
     /// </summary>
     public long ReadInt40(Endianness endianness)
     {
         byte[] a = new byte[8];
-        baseStream.Read(a, 3, 5);
+        baseStream.Read(a, endianness == Endianness.Big ? 3 : 0, 5);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 8);
@@ -245,7 +246,7 @@ public class EndianStream : Stream
     public long ReadInt48(Endianness endianness)
     {
         byte[] a = new byte[8];
-        baseStream.Read(a, 2, 6);
+        baseStream.Read(a, endianness == Endianness.Big ? 2 : 0, 6);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 8);
@@ -261,7 +262,7 @@ public class EndianStream : Stream
     public long ReadInt56(Endianness endianness)
     {
         byte[] a = new byte[8];
-        baseStream.Read(a, 1, 7);
+        baseStream.Read(a, endianness == Endianness.Big ? 1 : 0, 7);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 8);
@@ -354,7 +355,7 @@ public class EndianStream : Stream
 
     public void WriteSByte(sbyte value)
     {
-        baseStream.WriteByte(Convert.ToByte(value));
+        baseStream.WriteByte((byte)value);
     }
 
     public void WriteChar(char value)
@@ -412,7 +413,7 @@ public class EndianStream : Stream
     /// <summary>
     /// GetBytes fills four bytes, and in the Big case the reversal puts the dropped top byte at
     /// index 0. Writing indices 1 to 3 then emits the low three bytes high first, so 0x010203 is
-    /// written as 01 02 03.
+    /// written as 01 02 03. In the Little case the low three bytes are written from index 0.
     /// </summary>
     public void WriteInt24(int value, Endianness endianness)
     {
@@ -421,7 +422,7 @@ public class EndianStream : Stream
         {
             Array.Reverse(a);
         }
-        baseStream.Write(a, 1, 3);
+        baseStream.Write(a, endianness == Endianness.Big ? 1 : 0, 3);
     }
 
     public void WriteInt32(int value)
@@ -461,7 +462,8 @@ public class EndianStream : Stream
 
     /// <summary>
     /// Same trimming for five bytes: after the Big reversal the top three bytes sit at indices 0 to
-    /// 2 and are skipped. The 48- and 56-bit writes skip two and one.
+    /// 2 and are skipped. The 48- and 56-bit writes skip two and one. In the Little case the low
+    /// bytes are written from index 0.
     /// </summary>
     public void WriteInt40(long value, Endianness endianness)
     {
@@ -470,7 +472,7 @@ public class EndianStream : Stream
         {
             Array.Reverse(a);
         }
-        baseStream.Write(a, 3, 5);
+        baseStream.Write(a, endianness == Endianness.Big ? 3 : 0, 5);
     }
 
     public void WriteInt48(long value)
@@ -485,7 +487,7 @@ public class EndianStream : Stream
         {
             Array.Reverse(a);
         }
-        baseStream.Write(a, 2, 6);
+        baseStream.Write(a, endianness == Endianness.Big ? 2 : 0, 6);
     }
 
     public void WriteInt56(long value)
@@ -500,7 +502,7 @@ public class EndianStream : Stream
         {
             Array.Reverse(a);
         }
-        baseStream.Write(a, 1, 7);
+        baseStream.Write(a, endianness == Endianness.Big ? 1 : 0, 7);
     }
 
     public void WriteInt64(long value)

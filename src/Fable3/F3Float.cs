@@ -34,6 +34,7 @@ namespace Fable3
 
         public void SetValue(int v)
         { 
+            this.v = Manager.Convert.Int32ToHexArray(v, 2, 2);
         }
 
         byte[] v = new byte[3];

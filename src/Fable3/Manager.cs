@@ -120,13 +120,9 @@ namespace Fable3
             return New;
         }
 
-        /// <summary>
-        /// Array.Equals compares references, so two distinct arrays with identical bytes give
-        /// false.
-        /// </summary>
         public static Boolean Matches(byte[] One, byte[] Two)
         {
-            return One.Equals(Two);
+            return One.SequenceEqual(Two);
         }
 
 
@@ -196,7 +192,7 @@ namespace Fable3
                     }
                     if(!ContinueCheck)
                     {
-                        break;
+                        continue;
                     }
                         byte[] data = new byte[NameInHex.Length + Data.F3Intheader.Length + Data.F3IntInternal.Length + Data.F3IntFinal.Length + 4];
 
@@ -285,7 +281,7 @@ namespace Fable3
                         }
                         if (!Continue)
                         {
-                            break;
+                            continue;
                         }
 
                         int i = fi;
