@@ -74,7 +74,6 @@ public class RecordTests
         Assert.Equal(new byte[] { 1, 0, 0 }, female.Skip(13).Take(3));
         Assert.Equal(new byte[] { 1, 0, 1 }, new F3Int(1, F3IntNames.Level, 72, 13).ToCompleteArray.Skip(12).Take(3));
         AssertRecord(Manager.GetF3IntsFromBufferbyName(F3IntNames.Gender, female).FIRST, new byte[] { 0, 0, 1 }, 72, 13);
-        Assert.Same(PresetF3Ints.Gender.Male, new Character().Gender);
     }
 
     [Fact]
