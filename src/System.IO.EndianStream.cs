@@ -58,12 +58,13 @@ public class EndianStream : Stream
     }
 
     /// <summary>
-    /// Needs a seekable stream, since it steps Position back one byte after reading.
+    /// Needs a seekable stream, since it steps Position back one byte after reading. At the end of
+    /// the stream it returns -1 and Position stays.
     /// </summary>
     public int PeekChar()
     {
         int result = baseStream.ReadByte();
-        baseStream.Position -= 1;
+        baseStream.Position -= result == -1 ? 0 : 1;
         return result;
     }
 
@@ -81,13 +82,13 @@ public class EndianStream : Stream
     }
 
     /// <summary>
-    /// Stream.Read may return fewer bytes than asked, and any unfilled tail of the returned array
-    /// stays zero.
+    /// Reads until all count bytes are in; a stream that ends first throws EndOfStreamException.
+    /// The fixed-width reads below do the same.
     /// </summary>
     public byte[] ReadBytes(int count)
     {
         byte[] result = new byte[count];
-        baseStream.Read(result, 0, count);
+        baseStream.ReadExactly(result, 0, count);
         return result;
     }
 
@@ -117,14 +118,14 @@ public class EndianStream : Stream
     public double ReadDouble()
     {
         byte[] a = new byte[8];
-        baseStream.Read(a, 0, 8);
+        baseStream.ReadExactly(a, 0, 8);
         return BitConverter.ToDouble(a, 0);
     }
 
     public float ReadSingle()
     {
         byte[] a = new byte[4];
-        baseStream.Read(a, 0, 4);
+        baseStream.ReadExactly(a, 0, 4);
         return BitConverter.ToSingle(a, 0);
     }
 
@@ -140,7 +141,7 @@ public class EndianStream : Stream
     public short ReadInt16(Endianness endianness)
     {
         byte[] a = new byte[2];
-        baseStream.Read(a, 0, 2);
+        baseStream.ReadExactly(a, 0, 2);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 2);
@@ -156,7 +157,7 @@ public class EndianStream : Stream
     public ushort ReadUInt16(Endianness endianness)
     {
         byte[] a = new byte[2];
-        baseStream.Read(a, 0, 2);
+        baseStream.ReadExactly(a, 0, 2);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 2);
@@ -177,7 +178,7 @@ public class EndianStream : Stream
     public int ReadInt24(Endianness endianness)
     {
         byte[] a = new byte[4];
-        baseStream.Read(a, endianness == Endianness.Big ? 1 : 0, 3);
+        baseStream.ReadExactly(a, endianness == Endianness.Big ? 1 : 0, 3);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 4);
@@ -193,7 +194,7 @@ public class EndianStream : Stream
     public int ReadInt32(Endianness endianness)
     {
         byte[] a = new byte[4];
-        baseStream.Read(a, 0, 4);
+        baseStream.ReadExactly(a, 0, 4);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 4);
@@ -209,7 +210,7 @@ public class EndianStream : Stream
     public uint ReadUInt32(Endianness endianness)
     {
         byte[] a = new byte[4];
-        baseStream.Read(a, 0, 4);
+        baseStream.ReadExactly(a, 0, 4);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 4);
@@ -230,7 +231,7 @@ public class EndianStream : Stream
     public long ReadInt40(Endianness endianness)
     {
         byte[] a = new byte[8];
-        baseStream.Read(a, endianness == Endianness.Big ? 3 : 0, 5);
+        baseStream.ReadExactly(a, endianness == Endianness.Big ? 3 : 0, 5);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 8);
@@ -246,7 +247,7 @@ public class EndianStream : Stream
     public long ReadInt48(Endianness endianness)
     {
         byte[] a = new byte[8];
-        baseStream.Read(a, endianness == Endianness.Big ? 2 : 0, 6);
+        baseStream.ReadExactly(a, endianness == Endianness.Big ? 2 : 0, 6);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 8);
@@ -262,7 +263,7 @@ public class EndianStream : Stream
     public long ReadInt56(Endianness endianness)
     {
         byte[] a = new byte[8];
-        baseStream.Read(a, endianness == Endianness.Big ? 1 : 0, 7);
+        baseStream.ReadExactly(a, endianness == Endianness.Big ? 1 : 0, 7);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 8);
@@ -278,7 +279,7 @@ public class EndianStream : Stream
     public long ReadInt64(Endianness endianness)
     {
         byte[] a = new byte[8];
-        baseStream.Read(a, 0, 8);
+        baseStream.ReadExactly(a, 0, 8);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 8);
@@ -294,7 +295,7 @@ public class EndianStream : Stream
     public ulong ReadUInt64(Endianness endianness)
     {
         byte[] a = new byte[8];
-        baseStream.Read(a, 0, 8);
+        baseStream.ReadExactly(a, 0, 8);
         if (endianness == Endianness.Big)
         {
             Array.Reverse(a, 0, 8);
@@ -303,8 +304,9 @@ public class EndianStream : Stream
     }
 
     /// <summary>
-    /// size counts characters, but the bytes consumed are the encoding's worst case for that many,
-    /// and all of them are decoded. For UTF-8 and ten characters that is 33 bytes.
+    /// size counts characters. Bytes are decoded one at a time until that many characters are
+    /// out, so no byte past the string is consumed. A surrogate pair counts as two, and one that
+    /// starts at the last place is kept whole. A stream that ends first gives what was decoded.
     /// </summary>
     public string ReadEncodedString(int size, Encoding encoding)
     {
@@ -312,9 +314,14 @@ public class EndianStream : Stream
         {
             throw new ArgumentNullException("encoding");
         }
-        byte[] a = new byte[encoding.GetMaxByteCount(size)];
-        baseStream.Read(a, 0, a.Length);
-        return encoding.GetString(a, 0, a.Length);
+        Decoder decoder = encoding.GetDecoder();
+        char[] a = new char[size + 1];
+        int count = 0, b;
+        while (count < size && (b = baseStream.ReadByte()) != -1)
+        {
+            count += decoder.GetChars(new byte[] { (byte)b }, 0, 1, a, count);
+        }
+        return new string(a, 0, count);
     }
 
     /// <summary>

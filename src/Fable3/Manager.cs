@@ -381,8 +381,8 @@ namespace Fable3
 
             /// <summary>
             /// Conversion.Hex gives upper-case digits with no leading zeros, so the string is
-            /// padded to MinLength bytes and then to an even digit count. 255 with MinLength 3
-            /// gives "0000FF".
+            /// padded to MinLength bytes and then to an even digit count, then cut to its low
+            /// MaxLength bytes. 255 with MinLength 3 gives "0000FF".
             /// </summary>
             public static string Int32ToHexString(int In, int MinLength, int MaxLength)
             {
@@ -398,7 +398,7 @@ namespace Fable3
                     hex = "0" + hex;
                 }
 
-                hex.Remove(MaxLength - 1);
+                hex = hex.Remove(0, Math.Max(0, hex.Length - MaxLength * 2));
 
                 return hex;
             }
@@ -548,7 +548,7 @@ namespace Fable3
         public static byte[] DecompressFile(string Filename)
         {
 
-            Stream input = File.OpenRead(Filename);
+            using Stream input = File.OpenRead(Filename);
             EndianStream es = new EndianStream(input, Endianness.Big);
             int compressed = es.ReadInt32();
             int decompressed = es.ReadInt32();
@@ -573,7 +573,7 @@ namespace Fable3
         public byte[] DecompressFile(string Filename, out KeyValuePair<int,int> Sizes)
         {
 
-            Stream input = File.OpenRead(Filename);
+            using Stream input = File.OpenRead(Filename);
             EndianStream es = new EndianStream(input, Endianness.Big);
             int compressed = es.ReadInt32();
             int decompressed = es.ReadInt32();

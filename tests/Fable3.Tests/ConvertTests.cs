@@ -8,6 +8,7 @@ public class ConvertTests
     {
         Assert.Equal("0000FF", Manager.Convert.Int32ToHexString(255, 3, 3));
         Assert.Equal(new byte[] { 1, 0x86, 0xA0 }, Manager.Convert.Int32ToHexArray(100000, 3, 3));
+        Assert.Equal("020304", Manager.Convert.Int32ToHexString(0x01020304, 3, 3));
         Assert.Equal(100000, Manager.Convert.HexStringToInt32("0186A0"));
         Assert.Equal("0A1B", Manager.Convert.HexArrayToHexString(new byte[] { 0x0A, 0x1B }));
         Assert.Equal(new byte[] { 0x0A, 0x1B }, Manager.Convert.HexStringToHexArray("0A1B"));

@@ -23,7 +23,7 @@ public class EndianStreamTests
         stream.WriteBoolean(true);
         stream.WriteChar('A');
         stream.WriteCString("hi");
-        stream.WriteEncodedString("ok", Encoding.ASCII);
+        stream.WriteEncodedString("hé", Encoding.UTF8);
         Assert.Equal(new byte[] { 1, 2, 0xFF, 0xFE, 1, 2, 3, 0xFF, 0xFF, 0xFF, 0xFE }, memory.ToArray().Take(11));
         Assert.Equal(new byte[] { 1, 2, 3, 4, 5, 1, 2, 3, 4, 5, 6, 1, 2, 3, 4, 5, 6, 7 }, memory.ToArray().Skip(15).Take(18));
 
@@ -41,7 +41,9 @@ public class EndianStreamTests
         Assert.True(stream.ReadBoolean());
         Assert.Equal('A', stream.ReadChar());
         Assert.Equal("hi", stream.ReadCString());
-        Assert.Equal("ok", stream.ReadEncodedString(2, Encoding.ASCII).TrimEnd('\0'));
+        Assert.Equal("hé", stream.ReadEncodedString(2, Encoding.UTF8));
+        Assert.Equal(-1, stream.PeekChar());
+        Assert.Equal(memory.Length, stream.Position);
     }
 
     [Fact]
@@ -62,5 +64,12 @@ public class EndianStreamTests
         Assert.Equal(0x060504030201, stream.ReadInt48());
         Assert.Equal(0x07060504030201, stream.ReadInt56());
         Assert.Equal(-1, stream.ReadSByte());
+    }
+
+    [Fact]
+    public void ReadsThatRunPastTheEndThrow()
+    {
+        Assert.Throws<EndOfStreamException>(() => new EndianStream(new MemoryStream(new byte[] { 1, 2 })).ReadInt32());
+        Assert.Throws<EndOfStreamException>(() => new EndianStream(new MemoryStream(new byte[] { 1, 2 })).ReadBytes(3));
     }
 }
