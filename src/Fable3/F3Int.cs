@@ -40,7 +40,7 @@ namespace Fable3
         public byte X { get { return x; } }
 
         /// <summary>
-        /// Gets the Y of this objet
+        /// Gets the Y of this object
         /// </summary>
         public byte Y { get { return y; } }
 
@@ -117,12 +117,12 @@ namespace Fable3
                 l.AddRange(Manager.Convert.ASCIIStringToHexArray(Name.ToString()));
                 l.AddRange(Manager.Data.F3Intheader);
                 l.AddRange(Value);
-                byte[] zzz = Manager.Data.F3IntInternal;
+                byte[] internalBlock = Manager.Data.F3IntInternal;
                 // Gender is the only name that takes the alternate internal block. Every other
                 // name shares the default one.
                 if (Name == F3IntNames.Gender)
-                    zzz = Manager.Data.F3IntAlternateInternal;
-                l.AddRange(zzz);
+                    internalBlock = Manager.Data.F3IntAlternateInternal;
+                l.AddRange(internalBlock);
                 l.Add(X);
                 l.AddRange(Manager.Data.F3IntFinal);
                 l.Add(Y);

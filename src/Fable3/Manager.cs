@@ -27,12 +27,12 @@ namespace Fable3
             this.Last = Last;
         }
 
-        int lastx;
+        int lastCompressed;
 
-        int lasty;
+        int lastDecompressed;
 
-        public int Decompressed { get { return lasty; } }
-        public int Compressed { get { return lastx; } }
+        public int Decompressed { get { return lastDecompressed; } }
+        public int Compressed { get { return lastCompressed; } }
 
 
 
@@ -69,11 +69,11 @@ namespace Fable3
 
             Byte[] compressedBytes = File.ReadBytes(Compressed);
             Byte[] decompressedBytes = Ionic.Zlib.ZlibStream.UncompressBuffer(compressedBytes);
-            Byte[] FU = new Byte[Decompressed];
-            MemoryStream memoryCompressedFile = new MemoryStream(FU);
-            memoryCompressedFile.Write(decompressedBytes, 0, decompressedBytes.Length);
+            Byte[] result = new Byte[Decompressed];
+            MemoryStream memoryDecompressedFile = new MemoryStream(result);
+            memoryDecompressedFile.Write(decompressedBytes, 0, decompressedBytes.Length);
             input.Close();
-            return FU;
+            return result;
         }
 
         public static void ENCRYPT(Stream input, Stream output)
@@ -138,7 +138,6 @@ namespace Fable3
             byte[] NameInHex = Fable3.Manager.Convert.ASCIIStringToHexArray(Name.ToString());
             for(int fi = 0; fi < Buffer.Length - NameInHex.Length; fi++)
             {
-                byte F3IntsearchStart = Buffer[fi];
                 bool Match = false;
                 if(Match = Buffer[fi] == NameInHex[0])
                 {
@@ -194,13 +193,6 @@ namespace Fable3
                     {
                         continue;
                     }
-                        byte[] data = new byte[NameInHex.Length + Data.F3Intheader.Length + Data.F3IntInternal.Length + Data.F3IntFinal.Length + 4];
-
-                        for (int x = fi; x < fi + NameInHex.Length + Data.F3Intheader.Length + Data.F3IntInternal.Length + Data.F3IntFinal.Length + 4; x++)
-                        {
-                            data[x - fi] = Buffer[x];
-                        }
-
                         byte[] value = null;
                         if (Name == F3IntNames.MoneyAmount)
                         {
@@ -249,7 +241,6 @@ namespace Fable3
             {
                 for (int fi = 0; fi < Buffer.Length - NameInHex.Length; fi++)
                 {
-                    byte F3FloatsearchStart = Buffer[fi];
                     bool Match = false;
                     if (Match = Buffer[fi] == NameInHex[0])
                     {
@@ -583,8 +574,8 @@ namespace Fable3
             input.Close();
             this.Last = new byte[decompressed];
             outFile.CopyTo(this.Last, 0);
-            this.lastx = compressed;
-            this.lasty = decompressed;
+            this.lastCompressed = compressed;
+            this.lastDecompressed = decompressed;
             Sizes = new KeyValuePair<int, int>(this.Decompressed,this.Compressed);
             return outFile;
         }
