@@ -135,7 +135,7 @@ namespace Fable3
         public static IMatch<int, F3Int> GetF3IntsFromBufferbyName(F3IntNames Name, byte[] Buffer)
         {
             IMatch<int, F3Int> F3IntsFound = new IMatch<int, F3Int>();
-            byte[] NameInHex = Fable3.Manager.Convert.ASCIIStringToHexArray(Name.ToString());
+            byte[] NameInHex = Convert.ASCIIStringToHexArray(Name.ToString());
             for(int fi = 0; fi < Buffer.Length - NameInHex.Length; fi++)
             {
                 bool Match = false;
@@ -235,7 +235,7 @@ namespace Fable3
         public static IMatch<int, F3Float> GetF3FloatsFromBufferbyName(F3FloatNames Name, byte[] Buffer)
         {
             IMatch<int, F3Float> F3FloatsFound = new IMatch<int, F3Float>();
-            byte[] NameInHex = Fable3.Manager.Convert.ASCIIStringToHexArray(Name.ToString());
+            byte[] NameInHex = Convert.ASCIIStringToHexArray(Name.ToString());
             // An empty name would leave NameInHex[0] out of range, so nothing is searched for it.
             if(NameInHex.Length > 0)
             {
@@ -262,7 +262,7 @@ namespace Fable3
                         while (Continue)
                         {
 
-                            for (int j = fi + NameInHex.Length; j < fi + NameInHex.Length + 3; j++)
+                            for (int j = fi + NameInHex.Length; j < fi + NameInHex.Length + Data.F3FloatHeader.Length; j++)
                             {
                                 byte C = Buffer[j];
                                 if (C != Data.F3FloatHeader[p]) { Continue = false; }
@@ -301,10 +301,9 @@ namespace Fable3
         public static List<IMatch<int,F3Int>> LoadAllIntegers(byte[] Buffer)
         {
             List<IMatch<int, F3Int>> Contents = new List<IMatch<int, F3Int>>();
-            // Tries every ordinal from 0 to 210. An ordinal with no named member becomes its
-            // digits through ToString and is searched for as such. Only names with at least one
-            // hit are kept.
-            for (int I = 0; I < 211; I++)
+            // Tries every name before zzzzzzz_NumberOfNames, _NULL included. Only names with at
+            // least one hit are kept.
+            for (int I = 0; I < (int)F3IntNames.zzzzzzz_NumberOfNames; I++)
             {
                 F3IntNames Name = ((F3IntNames)I);
                 IMatch<int, F3Int> TempResult = GetF3IntsFromBufferbyName(Name, Buffer);
@@ -319,8 +318,8 @@ namespace Fable3
         public static List<IMatch<int, F3Float>> LoadAllFloats(byte[] Buffer)
         {
             List<IMatch<int, F3Float>> Contents = new List<IMatch<int, F3Float>>();
-            // Same sweep for decimal names, ordinals 0 to 130.
-            for (int I = 0; I < 131; I++)
+            // Same sweep for decimal names, up to _NumberOfNames.
+            for (int I = 0; I < (int)F3FloatNames._NumberOfNames; I++)
             {
                 F3FloatNames Name = ((F3FloatNames)I);
                 IMatch<int, F3Float> TempResult = GetF3FloatsFromBufferbyName(Name, Buffer);
