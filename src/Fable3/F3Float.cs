@@ -68,12 +68,12 @@ namespace Fable3
             get
             {
                 List<byte> Array = new List<byte>();
-                Array.AddRange(Fable3.Manager.Convert.ASCIIStringToHexArray(Name.ToString()));
-                Array.AddRange(Fable3.Manager.Data.F3FloatHeader);
+                Array.AddRange(Manager.Convert.ASCIIStringToHexArray(Name.ToString()));
+                Array.AddRange(Manager.Data.F3FloatHeader);
                 Array.AddRange(Value);
-                Array.AddRange(Fable3.Manager.Data.F3FloatInternal);
+                Array.AddRange(Manager.Data.F3FloatInternal);
                 Array.Add(X);
-                Array.AddRange(Fable3.Manager.Data.F3FloatFinal);
+                Array.AddRange(Manager.Data.F3FloatFinal);
                 Array.Add(Y);
                 return Array.ToArray();
             }
@@ -81,7 +81,7 @@ namespace Fable3
 
         public override string ToString()
         {
-            return Fable3.Manager.Convert.HexArrayToASCIIString(ToCompleteArray);
+            return Manager.Convert.HexArrayToASCIIString(ToCompleteArray);
         }
     }
 

@@ -275,12 +275,11 @@ namespace Fable3
                             continue;
                         }
 
-                        int i = fi;
                         int Length = NameInHex.Length;
                         int Multi = 3;
-                        byte[] Value = new byte[2] { Buffer[i + Length + Multi], Buffer[i + Length + Multi + 1] };
-                        byte X = Buffer[i + Length + Multi + 7];
-                        byte Y = Buffer[i + Length + Multi + 11];
+                        byte[] Value = new byte[2] { Buffer[fi + Length + Multi], Buffer[fi + Length + Multi + 1] };
+                        byte X = Buffer[fi + Length + Multi + 7];
+                        byte Y = Buffer[fi + Length + Multi + 11];
 
                         F3Float F3 = new F3Float(Value, Name, X, Y);
 
